@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>
+/// Global-namespace type with no members.
+/// </summary>
+public class AdListener{};

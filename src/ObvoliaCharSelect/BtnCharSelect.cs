@@ -1,0 +1,30 @@
+using Common.Enums;
+using Lib;
+
+namespace ObvoliaCharSelect
+{
+    /// <summary>
+    /// Character button: stores the chosen cat, then moves to the jump game.
+    /// </summary>
+    public class BtnCharSelect : NewButtonManager
+    {
+        [UnityEngine.SerializeField]
+        private Common.Enums.CatTypes _catType;
+        private ObvoliaCharSelectManager _man;
+
+        protected override void Start()
+        {
+            base.Start();
+            _man = ObvoliaCharSelectManager.GetManager();
+        }
+
+
+        protected override void OnMouseDown()
+        {
+            base.OnMouseDown();
+            // The cat must be stored before the scene changes so the jump scene can read it.
+            _man.SetSelectChar(_catType);
+            _man.MoveSheen(Common.Enums.Shenes.JumpGame);
+        }
+    }
+}

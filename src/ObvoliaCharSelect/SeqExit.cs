@@ -1,0 +1,9 @@
+namespace ObvoliaCharSelect
+{
+    /// <summary>
+    /// Exit state with no behaviour of its own.
+    /// </summary>
+    public class SeqExit : global::Library.SequenceBase
+    {
+    }
+}

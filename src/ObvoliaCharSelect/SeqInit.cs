@@ -1,0 +1,21 @@
+using System.Runtime.Serialization.Formatters;
+using UnityEngine;
+
+namespace ObvoliaCharSelect
+{
+    /// <summary>
+    /// Moves to the selection state on its first update.
+    /// </summary>
+    public class SeqInit : global::Library.SequenceBase
+    {
+        public override void Init()
+        {
+            base.Init();
+        }
+
+        public override void Update()
+        {
+            nextSeq = new SeqCharSelect();
+        }
+    }
+}

@@ -1,0 +1,17 @@
+namespace ObvoliaCharSelect
+{
+    /// <summary>
+    /// First state; moves to SeqInit on its first update.
+    /// </summary>
+    public class SeqPreInit : global::Library.SequenceBase
+    {
+        public override void Init()
+        {
+        }
+
+        public override void Update()
+        {
+            nextSeq = new SeqInit();
+        }
+    }
+}

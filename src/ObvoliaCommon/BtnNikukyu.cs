@@ -1,0 +1,32 @@
+using Common;
+using Common.Enums;
+using Library;
+using UnityEngine;
+
+namespace ObvoliaCommon
+{
+    /// <summary>
+    /// Opens character select through the assigned scene manager.
+    /// </summary>
+    public class BtnNikukyu : ButtonManager
+    {
+        public ObvoliaBase manager;
+
+        // Use this for initialization
+        protected override void Start()
+        {
+            base.Start();
+        }
+
+        // Update is called once per frame
+        protected override void Update()
+        {
+        }
+
+        protected override void OnMouseDown()
+        {
+            base.OnMouseDown();
+            manager.MoveSheen(Shenes.CharSelect);
+        }
+    }
+}

@@ -1,0 +1,61 @@
+using Common.Enums;
+using Lib;
+using Library;
+using UnityEngine;
+
+namespace SelmeRel
+{
+    /// <summary>
+    /// Creates the chosen cat in Awake so other scripts can reach it from their Start.
+    /// </summary>
+    public class CatManager : SingletonForObvolia<CatManager>
+    {
+        [SerializeField]
+        private GameObject[] _catPrefabs;
+        [SerializeField]
+        private TargetCamera _targetCamera;
+        private GameObject _cat;
+        private SelmeRelManager _obvoliaMan;
+        private CatTypes _catType;
+
+        public GameObject GetCat()
+        {
+            return GetCatMove().gameObject;
+        }
+
+
+        public CatMove GetCatMove()
+        {
+            // Looks for CatMove on the created cat or its children.
+            return _cat.GetComponentInChildren<CatMove>();
+        }
+
+
+        public GameObject GetCatParent()
+        {
+            return gameObject;
+        }
+
+
+        public CatTypes GetCatType()
+        {
+            return _catType;
+        }
+
+
+        public void Init()
+        {
+            _targetCamera.SetTarget(GetCat());
+        }
+
+
+        protected override void Awake()
+        {
+            base.Awake();
+            _obvoliaMan = SelmeRelManager.GetManager();
+            _catType = _obvoliaMan.GetCatTypes();
+            // _catPrefabs must be in CatTypes order.
+            _cat = Instantiate(_catPrefabs[(int) _catType]) as GameObject;
+        }
+    }
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+namespace _hoge
+{
+    /// <summary>
+    /// Empty behaviour with no logic of its own.
+    /// </summary>
+    public class _copypast : MonoBehaviour
+    {
+        // Use this for initialization
+        void Start()
+        {
+        }
+
+        // Update is called once per frame
+        void Update()
+        {
+        }
+    }
+}
