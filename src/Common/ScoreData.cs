@@ -26,6 +26,7 @@ namespace Common
 
 		public void Log()
 		{
+			Debug.Log("score: " + score + " cat: " + catType);
 		}
 	}
 }

@@ -28,22 +28,35 @@ namespace Library
 			iPadClassic,
 		}
 
-		/// <summary>
-		/// Always unknown; the size constants are not read here.
-		/// </summary>
 		public static DispDevice GetDispDevice()
 		{
+			int w = Screen.width;
+			int h = Screen.height;
+
+			if(w == IPHONE_CLASSIC_W && h == IPHONE_CLASSIC_H)
+				return DispDevice.iPhoneClassic;
+			if(w == IPHONE_RETINA_W && h == IPHONE_RETINA_H)
+				return DispDevice.iPhoneRetina;
+			if(w == IPHONE5_W && h == IPHONE5_H)
+				return DispDevice.iPhone5;
+			if(w == IPAD_RETINA_W && h == IPAD_RETINA_H)
+				return DispDevice.iPadRetina;
+			if(w == IPAD_CLASSIC_W && h == IPAD_CLASSIC_H)
+				return DispDevice.iPadClassic;
+
 			return DispDevice.unknown;
 		}
 		
 		public static bool IsIphone()
 		{
-			return false;
+			DispDevice device = GetDispDevice();
+			return device == DispDevice.iPhoneClassic || device == DispDevice.iPhoneRetina || device == DispDevice.iPhone5;
 		}
 		
 		public static bool IsIpad()
 		{
-			return false;
+			DispDevice device = GetDispDevice();
+			return device == DispDevice.iPadRetina || device == DispDevice.iPadClassic;
 		}
 	}
 

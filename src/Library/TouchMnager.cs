@@ -1,11 +1,11 @@
 using Lib;
 using Common;
-using Common.Enums;
+using static Common.Enums;
 using UnityEngine;
 
 namespace Library
 {
-    public class TouchMnager : SingletonMonoBehaviour<TouchMnager>
+    public class TouchMnager : SingletonForObvolia<TouchMnager>
     {
         /// <summary>
         /// Uses only the first touch, so it must be called while at least one touch is active. Only

@@ -1,4 +1,4 @@
-using Common.Enums;
+using static Common.Enums;
 using Lib;
 
 namespace ObvoliaCharSelect

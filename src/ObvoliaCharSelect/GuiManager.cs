@@ -1,7 +1,6 @@
 using Library;
 using UnityEngine;
 using Lib;
-using Common.Logger;
 
 namespace ObvoliaCharSelect
 {

@@ -1,6 +1,5 @@
 using Common;
-using Common.Enums;
-using Common.Logger;
+using static Common.Enums;
 using Lib;
 using Library;
 using UnityEngine;

@@ -1,4 +1,3 @@
-using Common.Logger;
 using Lib;
 using Library;
 using UnityEngine;

@@ -1,5 +1,5 @@
 using Common;
-using Common.Enums;
+using static Common.Enums;
 using Library;
 using UnityEngine;
 

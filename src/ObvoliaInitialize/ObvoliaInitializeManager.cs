@@ -1,6 +1,6 @@
 using Common;
 using UnityEngine;
-using Common.Enums;
+using static Common.Enums;
 using UnityEngine.SocialPlatforms;
 
 namespace ObvoliaInitialize

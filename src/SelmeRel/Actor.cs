@@ -1,4 +1,5 @@
 using UnityEngine;
+using Common;
 using Library;
 using Lib;
 using System;

@@ -3,7 +3,6 @@ using Library;
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Common.Logger;
 
 namespace SelmeRel
 {

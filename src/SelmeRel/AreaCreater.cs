@@ -6,7 +6,6 @@ using UnityEngine;
 using Lib;
 using Random = UnityEngine.Random;
 using Debug = UnityEngine.Debug;
-using Common.Logger;
 
 namespace SelmeRel
 {
@@ -75,6 +74,11 @@ namespace SelmeRel
         private Songs _playerSong;
 
         private CatMove _catMove;
+
+        private Color _bgFromColor;
+        private Color _bgToColor;
+        private float _bgChangeSec;
+        private float _bgChangeTime;
 
 
         /**
@@ -186,11 +190,19 @@ namespace SelmeRel
 
         private void ChangedBackgroundColor(Color col, float sec)
         {
+            _bgFromColor = backGround.renderer.material.color;
+            _bgToColor = col;
+            _bgChangeSec = sec;
+            _bgChangeTime = 0;
         }
 
 
         private void UpdateBackGroundColor()
         {
+            _bgChangeTime += Time.deltaTime;
+            // A time of 0 sets the colour at once.
+            var t = _bgChangeSec > 0 ? _bgChangeTime / _bgChangeSec : 1f;
+            backGround.renderer.material.color = Color.Lerp(_bgFromColor, _bgToColor, t);
         }
 
 
@@ -208,6 +220,7 @@ namespace SelmeRel
 
             // 待機状態の環境物体がいないときは生成
             var tmp = Instantiate(boxPrefab) as GameObject;
+            tmp.renderer.material = materials[matNo];
             _walls[matNo].Add(tmp);
             return tmp;
         }

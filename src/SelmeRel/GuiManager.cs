@@ -1,0 +1,19 @@
+using Lib;
+using UnityEngine;
+
+namespace SelmeRel
+{
+    /// <summary>
+    /// Holds the jump game's exit button.
+    /// </summary>
+    public class GuiManager : SingletonForObvolia<GuiManager>
+    {
+        [SerializeField]
+        private BtnExit _btnExit;
+
+        public BtnExit GetBtnExit()
+        {
+            return _btnExit;
+        }
+    }
+}
