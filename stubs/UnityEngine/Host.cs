@@ -98,14 +98,7 @@ namespace UnityEngine
 				co.Resume();
 			coroutines.RemoveAll(c => c.done);
 
-			foreach (var b in Behaviours())
-			{
-				if (!b.started && b.awoken)
-				{
-					b.started = true;
-					Send(b, "Start");
-				}
-			}
+			RunStarts();
 			foreach (var name in new[] { "Update", "FixedUpdate", "Physics", "LateUpdate", "OnGUI" })
 			{
 				if (name == "Physics")
@@ -129,12 +122,25 @@ namespace UnityEngine
 			}
 		}
 
+		private static void RunStarts()
+		{
+			foreach (var b in Behaviours())
+			{
+				if (!b.started && b.awoken)
+				{
+					b.started = true;
+					Send(b, "Start");
+				}
+			}
+		}
+
 		/// <summary>
-		/// OnMouseDown then OnMouseUp, only when the object is active and has an enabled Collider or
+		/// Input comes after Start, as in Unity's frame: OnMouseDown then OnMouseUp, only when the object is active and has an enabled Collider or
 		/// Collider2D. Returns whether the click reached it.
 		/// </summary>
 		public static bool Click(GameObject go)
 		{
+			RunStarts();
 			if (go == null || !go.activeInHierarchy)
 				return false;
 			Collider c3 = go.GetComponent<Collider>();
@@ -301,7 +307,10 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>yield null or a number waits a frame; WaitForSeconds waits frame time; WWW waits until done.</summary>
+	/// <summary>
+	/// yield null or a number waits a frame; WaitForSeconds waits frame time; WWW holds the next frame
+	/// until it is done (frames run faster than real time), or 10 s at most.
+	/// </summary>
 	public class Coroutine : YieldInstruction
 	{
 		private readonly MonoBehaviour _owner;
@@ -341,7 +350,7 @@ namespace UnityEngine
 			if (current is WaitForSeconds wait)
 				_ready = () => Time.time - start >= wait.seconds - 0.0001f;
 			else if (current is WWW www)
-				_ready = () => www.isDone;
+				_ready = () => System.Threading.SpinWait.SpinUntil(() => www.isDone, 10000);
 			else if (current is Coroutine co)
 				_ready = () => co.done;
 			else
