@@ -190,6 +190,11 @@ namespace SelmeRel
 
         private void ChangedBackgroundColor(Color col, float sec)
         {
+            // A time of 0 sets the colour at once.
+            if (sec <= 0)
+            {
+                backGround.renderer.material.color = col;
+            }
             _bgFromColor = backGround.renderer.material.color;
             _bgToColor = col;
             _bgChangeSec = sec;
@@ -200,7 +205,6 @@ namespace SelmeRel
         private void UpdateBackGroundColor()
         {
             _bgChangeTime += Time.deltaTime;
-            // A time of 0 sets the colour at once.
             var t = _bgChangeSec > 0 ? _bgChangeTime / _bgChangeSec : 1f;
             backGround.renderer.material.color = Color.Lerp(_bgFromColor, _bgToColor, t);
         }
