@@ -16,22 +16,6 @@ namespace Game.Tests
 
 		const string Key = "ENCRYPT_KEY_HERE", Iv = "IV_HERE_";
 
-		static string Said(Action act)
-		{
-			TextWriter old = Console.Out;
-			var output = new StringWriter();
-			Console.SetOut(output);
-			try
-			{
-				act();
-			}
-			finally
-			{
-				Console.SetOut(old);
-			}
-			return output.ToString();
-		}
-
 		static string Ranking(ProjectManager pm)
 		{
 			return string.Join(",", pm.GetRankingData().Select(r => r.score + r.catType.ToString().Substring(0, 1)));
@@ -62,11 +46,11 @@ namespace Game.Tests
 			try
 			{
 				user.authenticated = false;
-				Assert.Equal("", Said(() => pm.SetRecentScore(new ScoreData(100, Enums.CatTypes.white))));
+				Assert.Equal("", TestHost.Said(() => pm.SetRecentScore(new ScoreData(100, Enums.CatTypes.white))));
 				user.authenticated = true;
-				Assert.Equal("", Said(() => pm.SetRecentScore(new ScoreData(0, Enums.CatTypes.white))));
+				Assert.Equal("", TestHost.Said(() => pm.SetRecentScore(new ScoreData(0, Enums.CatTypes.white))));
 				Assert.Equal("ReportScore TotalScore 150\nReportScore PlayTimes 2\nReportScore HighScoreAll 50\nReportScore HighScoreYellow 50\n",
-					Said(() => pm.SetRecentScore(new ScoreData(50, Enums.CatTypes.yellow))));
+					TestHost.Said(() => pm.SetRecentScore(new ScoreData(50, Enums.CatTypes.yellow))));
 			}
 			finally
 			{

@@ -184,7 +184,7 @@ namespace Game.Tests
 			Assert.Contains("color=RGBA(0.300, 0.500, 0.900, 1.000)", sky);
 			Assert.Contains("plays=song_white volume=1.00", after);
 			Assert.False(Area.rainSystem.GetComponent<ParticleSystem>().isPlaying);
-			// The first sky colour below 300 m (fails: the sky starts white, see the report)
+			// The first sky colour below 300 m
 			Assert.Contains("color=RGBA(0.500, 0.800, 1.000, 1.000)", fading);
 		}
 	}

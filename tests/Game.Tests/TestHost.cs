@@ -25,13 +25,22 @@ namespace Game.Tests
 		/// <summary>Runs typed commands and returns what was printed.</summary>
 		public static string Run(params string[] commands)
 		{
+			return Said(() =>
+			{
+				foreach (var command in commands)
+					Player.Program.Run(command);
+			});
+		}
+
+		/// <summary>What the action printed on standard output.</summary>
+		public static string Said(Action act)
+		{
 			TextWriter old = Console.Out;
 			var output = new StringWriter();
 			Console.SetOut(output);
 			try
 			{
-				foreach (var command in commands)
-					Player.Program.Run(command);
+				act();
 			}
 			finally
 			{
