@@ -41,8 +41,6 @@ namespace UnityEngine
 	{
 		None,
 		Escape,
-		Return,
-		Space,
 	}
 
 	[AttributeUsage(AttributeTargets.Field)]
@@ -138,7 +136,6 @@ namespace UnityEngine
 	public struct Touch
 	{
 		public Vector2 position;
-		public int fingerId;
 	}
 
 	/// <summary>Set by the host.</summary>
@@ -173,8 +170,6 @@ namespace UnityEngine
 				{
 					best = distance;
 					hitInfo.collider = c;
-					hitInfo.distance = distance;
-					hitInfo.point = new Vector3(ray.origin.x, ray.origin.y, p.z);
 				}
 			}
 			return hitInfo.collider != null;

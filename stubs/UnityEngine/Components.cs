@@ -35,10 +35,6 @@ namespace UnityEngine
 		public bool enabled = true;
 	}
 
-	public class BoxCollider2D : Collider2D
-	{
-	}
-
 	public class Collision
 	{
 		public GameObject gameObject { get; private set; }
@@ -47,17 +43,12 @@ namespace UnityEngine
 		{
 			gameObject = other;
 		}
-
-		public Collider collider { get { return gameObject.GetComponent<Collider>(); } }
-		public Transform transform { get { return gameObject.transform; } }
 	}
 
 	public enum ForceMode
 	{
 		Force,
-		Acceleration,
 		Impulse,
-		VelocityChange,
 	}
 
 	public class Rigidbody : Component
@@ -71,21 +62,7 @@ namespace UnityEngine
 
 		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
 		{
-			switch (mode)
-			{
-			case ForceMode.Impulse:
-				velocity += force / mass;
-				break;
-			case ForceMode.VelocityChange:
-				velocity += force;
-				break;
-			case ForceMode.Acceleration:
-				velocity += force * Host.FRAME_TIME;
-				break;
-			default:
-				velocity += force / mass * Host.FRAME_TIME;
-				break;
-			}
+			velocity += mode == ForceMode.Impulse ? force / mass : force / mass * Host.FRAME_TIME;
 			_sleeping = false;
 		}
 

@@ -63,11 +63,6 @@ namespace UnityEngine
 			return children.Find(c => c.name == name);
 		}
 
-		public Transform Find(string name)
-		{
-			return FindChild(name);
-		}
-
 		public IEnumerator GetEnumerator()
 		{
 			return children.ToArray().GetEnumerator();

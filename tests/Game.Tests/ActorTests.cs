@@ -78,7 +78,7 @@ namespace Game.Tests
 			JumpGameTests.Play(seed: 3);
 			typeof(ActorManager).GetMethod("CreateActor", Own).Invoke(Manager, new object[] { new Duty(ActorType.CrowB, 1, 1, ""), 10f });
 			var crow = GameObject.Find("CrowB(Clone)").GetComponent<CrowB>();
-			var body = crow.transform.Find("Body");
+			var body = crow.transform.FindChild("Body");
 			int flap = 0;
 			for (; flap < 100 && body.GetChild(0).gameObject.activeSelf; flap++)
 				Host.Frame();
