@@ -99,19 +99,11 @@ namespace UnityEngine
 			coroutines.RemoveAll(c => c.done);
 
 			RunStarts();
-			foreach (var name in new[] { "Update", "FixedUpdate", "Physics", "LateUpdate", "OnGUI" })
-			{
-				if (name == "Physics")
-				{
-					StepPhysics();
-					continue;
-				}
-				foreach (var b in Behaviours())
-				{
-					if (b.started)
-						Send(b, name);
-				}
-			}
+			Broadcast("Update");
+			Broadcast("FixedUpdate");
+			StepPhysics();
+			Broadcast("LateUpdate");
+			Broadcast("OnGUI");
 			FlushDestroys();
 
 			if (pendingLoad != null)
@@ -119,6 +111,15 @@ namespace UnityEngine
 				string scene = pendingLoad;
 				pendingLoad = null;
 				Load(scene);
+			}
+		}
+
+		private static void Broadcast(string message)
+		{
+			foreach (var b in Behaviours())
+			{
+				if (b.started)
+					Send(b, message);
 			}
 		}
 
@@ -177,7 +178,7 @@ namespace UnityEngine
 		/// <summary>Calls a message method by name, private ones too; a missing one is skipped.</summary>
 		internal static void Send(Component target, string name, object arg = null)
 		{
-			if (target._destroyed && name != "OnDestroy")
+			if (target._destroyed)
 				return;
 			Type type = target.GetType();
 			string key = type.FullName + ":" + name;
