@@ -24,6 +24,7 @@ public class iTween : MonoBehaviour
 
 	private bool _scale;
 	private Vector3[] _points;
+	private float _length;
 	private float _time;
 	private float _elapsed;
 	private EaseType _ease;
@@ -85,12 +86,11 @@ public class iTween : MonoBehaviour
 		var tween = target.AddComponent<iTween>();
 		tween._scale = scale;
 		tween._points = points.ToArray();
-		float length = 0;
 		for (int i = 1; i < points.Count; i++)
-			length += Vector3.Distance(points[i - 1], points[i]);
+			tween._length += Vector3.Distance(points[i - 1], points[i]);
 		object speed = Get(args, "speed");
 		object time = Get(args, "time");
-		tween._time = speed != null ? length / Convert.ToSingle(speed) : time != null ? Convert.ToSingle(time) : 1f;
+		tween._time = speed != null ? tween._length / Convert.ToSingle(speed) : time != null ? Convert.ToSingle(time) : 1f;
 		object ease = Get(args, "easeType");
 		tween._ease = ease == null ? EaseType.linear : (EaseType)Enum.Parse(typeof(EaseType), ease.ToString());
 		object loop = Get(args, "looptype");
@@ -114,10 +114,7 @@ public class iTween : MonoBehaviour
 	/// <summary>The point at fraction t of the path's length.</summary>
 	private Vector3 At(float t)
 	{
-		float total = 0;
-		for (int i = 1; i < _points.Length; i++)
-			total += Vector3.Distance(_points[i - 1], _points[i]);
-		float left = total * t;
+		float left = _length * t;
 		for (int i = 1; i < _points.Length; i++)
 		{
 			float leg = Vector3.Distance(_points[i - 1], _points[i]);
