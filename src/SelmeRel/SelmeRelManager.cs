@@ -32,7 +32,8 @@ namespace SelmeRel
 
         public Enums.CatTypes GetCatTypes()
         {
-            return _pm.GetSelectCatTypes();
+            // CatManager may wake before this manager, so the singleton is read here, not _pm.
+            return Library.Singleton<ProjectManager>.GetInstance().GetSelectCatTypes();
         }
 
 
