@@ -18,7 +18,6 @@ public class iTween : MonoBehaviour
 	public enum LoopType
 	{
 		none,
-		loop,
 		pingPong,
 	}
 
@@ -138,10 +137,9 @@ public class iTween : MonoBehaviour
 			transform.position = value;
 		if (t < 1f)
 			return;
-		if (_loop != LoopType.none)
+		if (_loop == LoopType.pingPong)
 		{
-			if (_loop == LoopType.pingPong)
-				Array.Reverse(_points);
+			Array.Reverse(_points);
 			_elapsed = 0;
 			return;
 		}

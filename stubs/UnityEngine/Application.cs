@@ -4,7 +4,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.IO.Compression;
 using System.Net.Http;
 using System.Text;
 using System.Threading;
@@ -195,8 +194,8 @@ namespace UnityEngine
 	}
 
 	/// <summary>
-	/// Fetches on a background thread: http and https, file://, and jar:file://ARCHIVE!/ENTRY (the
-	/// entry of that zip file, or the file ARCHIVE/ENTRY when ARCHIVE is a folder).
+	/// Fetches on a background thread: http and https, and jar:file://FOLDER!/ENTRY (the file
+	/// FOLDER/ENTRY).
 	/// </summary>
 	public class WWW
 	{
@@ -232,9 +231,10 @@ namespace UnityEngine
 			get { return bytes == null ? "" : Encoding.UTF8.GetString(bytes); }
 		}
 
+		/// <summary>Nothing is drawn, so the image's pixels are not kept.</summary>
 		public Texture2D texture
 		{
-			get { return new Texture2D(bytes ?? new byte[0]); }
+			get { return new Texture2D(0, 0); }
 		}
 
 		private static byte[] Fetch(string url)
@@ -243,19 +243,8 @@ namespace UnityEngine
 			if (url.StartsWith(JAR))
 			{
 				string[] parts = url.Substring(JAR.Length).Split(new[] { "!/" }, 2, StringSplitOptions.None);
-				if (Directory.Exists(parts[0]))
-					return File.ReadAllBytes(Path.Combine(parts[0], parts[1]));
-				using (ZipArchive zip = ZipFile.OpenRead(parts[0]))
-				using (var stream = new MemoryStream())
-				{
-					ZipArchiveEntry entry = zip.GetEntry(parts[1]) ?? throw new FileNotFoundException(parts[1]);
-					using (Stream s = entry.Open())
-						s.CopyTo(stream);
-					return stream.ToArray();
-				}
+				return File.ReadAllBytes(Path.Combine(parts[0], parts[1]));
 			}
-			if (url.StartsWith("file://"))
-				return File.ReadAllBytes(url.Substring("file://".Length));
 			using (HttpResponseMessage response = CLIENT.GetAsync(url).Result)
 			{
 				response.EnsureSuccessStatusCode();
@@ -285,17 +274,8 @@ namespace UnityEngine
 
 namespace UnityEngine.SocialPlatforms
 {
-	public interface ILocalUser
-	{
-		void Authenticate(Action<bool> callback);
-		bool authenticated { get; }
-		string userName { get; }
-		string id { get; }
-		bool underage { get; }
-	}
-
 	/// <summary>Signs a local player in; a test may sign it out by setting authenticated.</summary>
-	public class LocalPlayer : ILocalUser
+	public class LocalPlayer
 	{
 		public bool authenticated { get; set; }
 		public string userName { get { return Environment.UserName; } }

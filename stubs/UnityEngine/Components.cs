@@ -47,7 +47,6 @@ namespace UnityEngine
 
 	public enum ForceMode
 	{
-		Force,
 		Impulse,
 	}
 
@@ -58,11 +57,11 @@ namespace UnityEngine
 		public Vector3 velocity;
 		public Vector3 angularVelocity;
 		public bool useGravity = true;
-		public float mass = 1f;
 
-		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
+		/// <summary>An impulse on a body of mass 1.</summary>
+		public void AddForce(Vector3 force, ForceMode mode)
 		{
-			velocity += mode == ForceMode.Impulse ? force / mass : force / mass * Host.FRAME_TIME;
+			velocity += force;
 			_sleeping = false;
 		}
 
@@ -102,37 +101,15 @@ namespace UnityEngine
 
 	public class Texture : Object
 	{
-		public int width;
-		public int height;
 	}
 
+	/// <summary>Keeps no size or pixels: nothing is drawn.</summary>
 	public class Texture2D : Texture
 	{
-		private readonly byte[] _data;
-
 		public static readonly Texture2D whiteTexture = new Texture2D(1, 1);
 
 		public Texture2D(int width, int height)
 		{
-			this.width = width;
-			this.height = height;
-			_data = new byte[0];
-		}
-
-		/// <summary>From downloaded image bytes; the size is read from a PNG header.</summary>
-		internal Texture2D(byte[] bytes)
-		{
-			_data = bytes;
-			if (bytes.Length >= 24 && bytes[1] == 'P' && bytes[2] == 'N' && bytes[3] == 'G')
-			{
-				width = bytes[16] << 24 | bytes[17] << 16 | bytes[18] << 8 | bytes[19];
-				height = bytes[20] << 24 | bytes[21] << 16 | bytes[22] << 8 | bytes[23];
-			}
-		}
-
-		public byte[] GetRawTextureData()
-		{
-			return _data;
 		}
 	}
 

@@ -136,23 +136,22 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// Input comes after Start, as in Unity's frame: OnMouseDown then OnMouseUp, only when the object is active and has an enabled Collider or
-		/// Collider2D. Returns whether the click reached it.
+		/// Input comes after Start, as in Unity's frame: OnMouseDown then OnMouseUp, only when the object is active and has an enabled Collider.
+		/// Returns whether the click reached it.
 		/// </summary>
 		public static bool Click(GameObject go)
 		{
 			RunStarts();
 			if (go == null || !go.activeInHierarchy)
 				return false;
-			Collider c3 = go.GetComponent<Collider>();
-			Collider2D c2 = go.GetComponent<Collider2D>();
-			if (!(c3 != null && c3.enabled) && !(c2 != null && c2.enabled))
+			Collider collider = go.GetComponent<Collider>();
+			if (collider == null || !collider.enabled)
 				return false;
 			foreach (var message in new[] { "OnMouseDown", "OnMouseUp" })
 			{
 				foreach (var c in go.components.ToArray())
 				{
-					if (c is MonoBehaviour b && b.enabled)
+					if (c is MonoBehaviour b)
 						Send(b, message);
 				}
 			}
@@ -168,7 +167,7 @@ namespace UnityEngine
 					continue;
 				foreach (var c in go.components)
 				{
-					if (c is MonoBehaviour b && b.enabled && !b._destroyed)
+					if (c is MonoBehaviour b && !b._destroyed)
 						list.Add(b);
 				}
 			}
@@ -352,8 +351,6 @@ namespace UnityEngine
 				_ready = () => Time.time - start >= wait.seconds - 0.0001f;
 			else if (current is WWW www)
 				_ready = () => System.Threading.SpinWait.SpinUntil(() => www.isDone, 10000);
-			else if (current is Coroutine co)
-				_ready = () => co.done;
 			else
 				_ready = () => Time.frameCount > frame;
 		}

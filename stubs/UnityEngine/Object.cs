@@ -135,8 +135,6 @@ namespace UnityEngine
 
 		public GameObject gameObject { get { return this; } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
-		public Collider collider { get { return GetComponent<Collider>(); } }
-		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 
 		public bool activeSelf
 		{
@@ -260,7 +258,6 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get { return gameObject.transform; } }
-		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 		public Renderer renderer { get { return gameObject.GetComponent<Renderer>(); } }
 		public Collider collider { get { return gameObject.GetComponent<Collider>(); } }
 		public Collider2D collider2D { get { return gameObject.GetComponent<Collider2D>(); } }
@@ -268,24 +265,10 @@ namespace UnityEngine
 
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
 		public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
-		public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
 	}
 
 	public class Behaviour : Component
 	{
-		private bool _enabled = true;
-
-		public bool enabled
-		{
-			get { return _enabled; }
-			set
-			{
-				bool was = _enabled;
-				_enabled = value;
-				if (!was && value && this is MonoBehaviour b && b.awoken && gameObject.activeInHierarchy)
-					Host.Send(this, "OnEnable");
-			}
-		}
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -299,7 +282,7 @@ namespace UnityEngine
 			started = false;
 		}
 
-		/// <summary>Awake on the first activation, then OnEnable while enabled.</summary>
+		/// <summary>Awake on the first activation, then OnEnable.</summary>
 		internal void Wake()
 		{
 			if (_destroyed)
@@ -309,7 +292,7 @@ namespace UnityEngine
 				awoken = true;
 				Host.Send(this, "Awake");
 			}
-			if (enabled && gameObject.activeInHierarchy)
+			if (gameObject.activeInHierarchy)
 				Host.Send(this, "OnEnable");
 		}
 

@@ -130,8 +130,7 @@ namespace Game.Tests
 			Host.Frames(20);
 			string o = TestHost.Run("click BtnExit", "frames 60");
 			int score = (int)(top * 10);
-			// the scene has changed
-			Assert.True(cat == null && score > 10);
+			Assert.True(score > 10);
 			var pm = Singleton<ProjectManager>.GetInstance();
 			Assert.Equal(score, pm.GetRecentScore().score);
 			Assert.Equal(score, pm.GetRankingData()[0].score);

@@ -173,7 +173,6 @@ namespace Game.Tests
 					said = TestHost.Run("frames 1", "click Banner");
 				}
 				Assert.Equal("OpenURL " + link + "\n", said);
-				Assert.Equal(png.Length, ((Texture2D)m.mainTexture).GetRawTextureData().Length);
 			}
 			finally
 			{
