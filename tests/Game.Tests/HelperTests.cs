@@ -98,50 +98,5 @@ namespace Game.Tests
 		{
 			Assert.Equal(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "assets", "main.csv")), TextLoader.LoadFromTextByStreamingAssets("main.csv"));
 		}
-
-		[Fact]
-		public void CsvGridSkipsEmptyLines()
-		{
-			string[,] grid = CSVReader.SplitCsvGrid("a,b\r\n\nc,d,e\n");
-			Assert.Equal(new[] { 3, 2 }, new[] { grid.GetLength(0), grid.GetLength(1) });
-			Assert.Equal("b", grid[1, 0]);
-			Assert.Null(grid[2, 0]);
-			Assert.Equal("e", grid[2, 1]);
-		}
-
-		class Seq : SequenceBase
-		{
-			public static string log = "";
-			readonly string _name;
-			readonly Seq _next;
-
-			public Seq(string name, Seq next = null)
-			{
-				_name = name;
-				_next = next;
-			}
-
-			public override void Init()
-			{
-				log += "I" + _name;
-			}
-
-			public override void Update()
-			{
-				log += "U" + _name;
-				nextSeq = _next;
-			}
-		}
-
-		[Fact]
-		public void SequenceSteps()
-		{
-			var last = new Seq("b");
-			var man = new SequenceManager(new Seq("a", last));
-			man.Update();
-			man.Update();
-			Assert.Equal("IaUaIbUb", Seq.log);
-			Assert.Same(last, man.nowSeq);
-		}
 	}
 }

@@ -46,7 +46,7 @@ namespace Game.Tests
 		[Fact]
 		public void PickedCatStartsWithItsSongTheCameraOnItAndWalls()
 		{
-			TestHost.FreshData();
+			TestHost.FreshData().SetRecentScore(new ScoreData(35000, Enums.CatTypes.white));
 			UnityEngine.Random.InitState(1);
 			Application.systemLanguage = SystemLanguage.English;
 			string o = TestHost.Run("scene CharSelect", "frames 2", "click CatblackEn", "frames 80", "click BtnJump", "frames 80", "show AreaCreater");
@@ -62,6 +62,8 @@ namespace Game.Tests
 				Assert.Equal(w.tag == "L-wall" ? -2 : 2, w.transform.position.x);
 				Assert.InRange(w.transform.position.y, 0, 18);
 			}
+			// a 3500 m high score places four sea bream in area 1
+			Assert.Equal(4, ActorTests.Pool(ActorManager.ActorType.SeaBream).FindAll(b => b.transform.position.y < 9).Count);
 		}
 
 		[Fact]

@@ -102,6 +102,14 @@ namespace Game.Tests
 			go.SendMessage("OnMouseUp");
 			Assert.Equal(new Vector3(-2, -1, 0), go.transform.position);
 			Assert.Equal("not clickable: BtnSE\n", TestHost.Run("click BtnSE", "click MyButton", "click MyButton"));
+			// the Library ButtonManager, from where it stood at Start
+			TestHost.Run("scene JumpGame", "frames 1");
+			go = GameObject.Find("BtnHome");
+			go.SendMessage("OnMouseDown");
+			Assert.Equal(new Vector3(-1.95f, 3.95f, 0), go.transform.position);
+			Assert.True(go.GetComponent<AudioSource>().isPlaying);
+			go.SendMessage("OnMouseUp");
+			Assert.Equal(new Vector3(-2, 4, 0), go.transform.position);
 		}
 
 		[Theory]
