@@ -101,6 +101,8 @@ namespace Lib
 		/// </summary>
 		private void Capture()
 		{
+			// The earlier screenshot goes first, so the wait is for this one.
+			DeleteImage();
 			//指定して撮影
 			Application.CaptureScreenshot(_imageName);
 			_useCapture = true;

@@ -49,7 +49,7 @@ namespace UnityEngine
 
 	public static class Application
 	{
-		private static readonly byte[] BLANK_PNG = Convert.FromBase64String(
+		internal static readonly byte[] BLANK_PNG = Convert.FromBase64String(
 			"iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mP8/5+hHgAHggJ/PchI7wAAAABJRU5ErkJggg==");
 
 		/// <summary>Set by the host; a desktop platform by default.</summary>
@@ -98,10 +98,10 @@ namespace UnityEngine
 			Console.WriteLine("Quit");
 		}
 
-		/// <summary>Writes a blank PNG at persistentDataPath/filename.</summary>
+		/// <summary>Writes a blank PNG at persistentDataPath/filename at the end of the frame.</summary>
 		public static void CaptureScreenshot(string filename)
 		{
-			File.WriteAllBytes(Path.Combine(persistentDataPath, filename), BLANK_PNG);
+			Host.pendingCapture = Path.Combine(persistentDataPath, filename);
 		}
 
 		/// <summary>Loads at the end of the frame.</summary>

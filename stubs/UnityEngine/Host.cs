@@ -1,8 +1,10 @@
 // Stand-in for the Unity player loop: the host (examples/Player, the tests) registers the scenes,
 // loads them, runs frames and clicks objects. One Frame() call runs coroutines, Start, Update, one
-// FixedUpdate, the physics step, LateUpdate, OnGUI, then destroys and a pending level load.
+// FixedUpdate, the physics step, LateUpdate, OnGUI, then destroys, a pending screenshot and a pending
+// level load.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Reflection;
 
 namespace UnityEngine
@@ -16,6 +18,7 @@ namespace UnityEngine
 		internal static readonly List<Object> destroyQueue = new List<Object>();
 		internal static bool building;
 		internal static string pendingLoad;
+		internal static string pendingCapture;
 
 		private static readonly List<KeyValuePair<string, Action>> _scenes = new List<KeyValuePair<string, Action>>();
 		private static readonly HashSet<string> _contacts = new HashSet<string>();
@@ -105,6 +108,12 @@ namespace UnityEngine
 			Broadcast("LateUpdate");
 			Broadcast("OnGUI");
 			FlushDestroys();
+
+			if (pendingCapture != null)
+			{
+				File.WriteAllBytes(pendingCapture, Application.BLANK_PNG);
+				pendingCapture = null;
+			}
 
 			if (pendingLoad != null)
 			{

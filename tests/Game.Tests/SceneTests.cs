@@ -206,8 +206,12 @@ namespace Game.Tests
 			File.WriteAllText(img, "old");
 			TestHost.Run("scene Ranking", "frames 1");
 			Assert.False(File.Exists(img));
-			Assert.Equal("PostMessage twitter text=hi url=" + Consts.APP_JUMP_URL + " image=" + img + "\n", TestHost.Run("text hi", "capture twitter"));
+			string posted = "PostMessage twitter text=hi url=" + Consts.APP_JUMP_URL + " image=" + img + "\n";
+			Assert.Equal(posted, TestHost.Run("text hi", "capture twitter", "frames 2"));
 			Assert.True(File.Exists(img));
+			// a second capture waits for its own screenshot, not the one left from the first
+			Assert.Equal("", TestHost.Run("capture twitter"));
+			Assert.Equal(posted, TestHost.Run("frames 2"));
 			TestHost.Run("scene Title");
 			Assert.False(File.Exists(img));
 		}
