@@ -17,15 +17,15 @@ namespace Lib
 
 		public void SetNewPosition2D(Vector2 pos)
 		{
-			Vector3 lPos = new Vector3(pos.x, pos.y, _defLocalPos.z);
-			_defLocalPos = lPos;
+			Vector3 lPos = new Vector3(pos.x, pos.y, transform.position.z);
 			transform.position = lPos;
+			_defLocalPos = transform.localPosition;
 		}
 
 		public void SetNewPosition(Vector3 pos)
 		{
-			_defLocalPos = pos;
 			transform.position = pos;
+			_defLocalPos = transform.localPosition;
 		}
 
 		public void SetReuse(bool val)

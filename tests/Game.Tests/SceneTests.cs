@@ -102,6 +102,12 @@ namespace Game.Tests
 			go.SendMessage("OnMouseUp");
 			Assert.Equal(new Vector3(-2, -1, 0), go.transform.position);
 			Assert.Equal("not clickable: BtnSE\n", TestHost.Run("click BtnSE", "click MyButton", "click MyButton"));
+			// a new position under a moved parent is where release puts the button back
+			go.transform.parent = new GameObject("Panel").transform;
+			go.transform.parent.position = new Vector3(0, 1, 0);
+			go.GetComponent<BtnSE>().SetNewPosition(new Vector3(1, 2, 0));
+			go.SendMessage("OnMouseUp");
+			Assert.Equal(new Vector3(1, 2, 0), go.transform.position);
 			// the Library ButtonManager, from where it stood at Start
 			TestHost.Run("scene JumpGame", "frames 1");
 			go = GameObject.Find("BtnHome");
