@@ -16,6 +16,7 @@ namespace Lib
 		{
 		}
 		TextReader stream4 = new StringReader(textWwwAndroid.text);
+		textWwwAndroid.Dispose();
 		
 		string returnText = stream4.ReadToEnd();
 		return returnText;

@@ -21,6 +21,7 @@ namespace Library
             // On a failed request the current texture is left as it is.
             if (!string.IsNullOrEmpty(www.error))
             {
+                www.Dispose();
                 yield break;
             }
 
@@ -28,6 +29,7 @@ namespace Library
             {
                 renderer.material.mainTexture = www.texture;
             }
+            www.Dispose();
         }
 
 
@@ -39,10 +41,12 @@ namespace Library
             // On a failed request _openUrl stays empty, so clicks do nothing.
             if (!string.IsNullOrEmpty(www.error))
             {
+                www.Dispose();
                 yield break;
             }
             // The downloaded body is used as the URL exactly as received.
             _openUrl = www.text;
+            www.Dispose();
         }
 
         void Start()

@@ -197,7 +197,7 @@ namespace UnityEngine
 	/// Fetches on a background thread: http and https, and jar:file://FOLDER!/ENTRY (the file
 	/// FOLDER/ENTRY).
 	/// </summary>
-	public class WWW
+	public class WWW : IDisposable
 	{
 		private static readonly HttpClient CLIENT = new HttpClient();
 		private int _done;
@@ -235,6 +235,12 @@ namespace UnityEngine
 		public Texture2D texture
 		{
 			get { return new Texture2D(0, 0); }
+		}
+
+		/// <summary>Lets go of the downloaded data.</summary>
+		public void Dispose()
+		{
+			bytes = null;
 		}
 
 		private static byte[] Fetch(string url)
