@@ -7,7 +7,7 @@ namespace Common
 		}
 
 		/// <summary>
-		/// Names must equal scene names; ObvoliaBase.MoveSheen loads the scene by ToString().
+		/// Names must equal scene names; SceneBase.MoveSheen loads the scene by ToString().
 		/// </summary>
 		public enum Shenes
 		{

@@ -7,7 +7,7 @@ namespace Lib
 	/// <summary>
 	/// MySnsManager derives from this, so Instance is typed as SnsManager.
 	/// </summary>
-	public class SnsManager : SingletonForObvolia<SnsManager>
+	public class SnsManager : SingletonForScene<SnsManager>
 	{
 		static private string _imageName = "sns_send_picture.png";
 		private bool _useCapture;

@@ -5,7 +5,7 @@ using UnityEngine;
 
 namespace Library
 {
-    public class TouchMnager : SingletonForObvolia<TouchMnager>
+    public class TouchMnager : SingletonForScene<TouchMnager>
     {
         /// <summary>
         /// Uses only the first touch, so it must be called while at least one touch is active. Only

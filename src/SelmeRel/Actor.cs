@@ -43,7 +43,7 @@ namespace SelmeRel{
 		public void PlaySE( AudioClip audio = null){
 			
 			// フレームレートが低いときは再生しない
-			if( ObvoliaBase.frameRate < 20 ){
+			if( SceneBase.frameRate < 20 ){
 				return;
 			}
 			

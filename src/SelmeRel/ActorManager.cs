@@ -309,7 +309,7 @@ namespace SelmeRel
                                 break;
                             }
 
-                            if (ObvoliaBase.frameRate < 20f)
+                            if (SceneBase.frameRate < 20f)
                             {
                                 if (info.actor == ActorType.Cloud)
                                 {
@@ -318,7 +318,7 @@ namespace SelmeRel
                             }
 
                             // i is always even here, so below 10 fps every entry is skipped.
-                            if (ObvoliaBase.frameRate < 10f)
+                            if (SceneBase.frameRate < 10f)
                             {
                                 if (i % 2 == 0)
                                 {
@@ -327,7 +327,7 @@ namespace SelmeRel
                             }
 
                             // Below 20 fps, the base+0 row (i == 0) is skipped.
-                            if (ObvoliaBase.frameRate < 20f)
+                            if (SceneBase.frameRate < 20f)
                             {
                                 if (i % 3 == 0)
                                 {

@@ -8,14 +8,14 @@ namespace SelmeRel
     /// <summary>
     /// Creates the chosen cat in Awake so other scripts can reach it from their Start.
     /// </summary>
-    public class CatManager : SingletonForObvolia<CatManager>
+    public class CatManager : SingletonForScene<CatManager>
     {
         [SerializeField]
         private GameObject[] _catPrefabs;
         [SerializeField]
         private TargetCamera _targetCamera;
         private GameObject _cat;
-        private SelmeRelManager _obvoliaMan;
+        private SelmeRelManager _sceneMan;
         private CatTypes _catType;
 
         public GameObject GetCat()
@@ -52,8 +52,8 @@ namespace SelmeRel
         protected override void Awake()
         {
             base.Awake();
-            _obvoliaMan = SelmeRelManager.GetManager();
-            _catType = _obvoliaMan.GetCatTypes();
+            _sceneMan = SelmeRelManager.GetManager();
+            _catType = _sceneMan.GetCatTypes();
             // _catPrefabs must be in CatTypes order.
             _cat = Instantiate(_catPrefabs[(int) _catType]) as GameObject;
         }

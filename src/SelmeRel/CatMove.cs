@@ -322,7 +322,7 @@ namespace SelmeRel
 		
 		private void Init(){
 			
-			_guiMan = SingletonForObvolia<GuiManager>.Instance;
+			_guiMan = SingletonForScene<GuiManager>.Instance;
 			_btnExit = _guiMan.GetBtnExit();
 			
 			// 90度や45度っていう100%値は限定できないからゆるく入れる
@@ -429,7 +429,7 @@ namespace SelmeRel
 					
 					// Below 20 fps, a fixed 0.15 step replaces both the configured and the doubled
 					// speed.
-					if( ObvoliaBase.frameRate < 20 ){
+					if( SceneBase.frameRate < 20 ){
 						addY = 0.15f;
 					}
 					

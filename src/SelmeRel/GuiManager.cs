@@ -6,7 +6,7 @@ namespace SelmeRel
     /// <summary>
     /// Holds the jump game's exit button.
     /// </summary>
-    public class GuiManager : SingletonForObvolia<GuiManager>
+    public class GuiManager : SingletonForScene<GuiManager>
     {
         [SerializeField]
         private BtnExit _btnExit;

@@ -8,7 +8,7 @@ namespace SelmeRel
     /// Scene manager of the jump game, on the "_Manager" object beside ActorManager. Makes the
     /// areas above the cat as it rises, recycles those left below, and saves the score at exit.
     /// </summary>
-    public class SelmeRelManager : ObvoliaBase
+    public class SelmeRelManager : SceneBase
     {
         /// <summary>
         /// The high score as a height (score / 10).
@@ -54,7 +54,7 @@ namespace SelmeRel
             _catMove = CatManager.Instance.GetCatMove();
             _catMove.areaCreater = _areaCreater;
 
-            _guiManager = SingletonForObvolia<GuiManager>.Instance;
+            _guiManager = SingletonForScene<GuiManager>.Instance;
         }
 
 

@@ -51,9 +51,9 @@ namespace Game.Tests
 		[Fact]
 		public void FrameRateMeasured()
 		{
-			typeof(ObvoliaBase).GetProperty("frameRate").SetValue(null, 0f);
+			typeof(SceneBase).GetProperty("frameRate").SetValue(null, 0f);
 			TestHost.Run("scene JumpGame", "frames 60");
-			Assert.InRange(ObvoliaBase.frameRate, 45f, 55f);
+			Assert.InRange(SceneBase.frameRate, 45f, 55f);
 		}
 
 		[Theory]
@@ -82,8 +82,8 @@ namespace Game.Tests
 		{
 			var pm = TestHost.FreshData();
 			TestHost.Run("lang English", "scene CharSelect", "frames 2");
-			var seq = typeof(ObvoliaCharSelect.ObvoliaCharSelectManager).GetField("_seqMan", BindingFlags.Instance | BindingFlags.NonPublic);
-			Assert.IsType<ObvoliaCharSelect.SeqCharSelect>(((SequenceManager)seq.GetValue(ObvoliaCharSelect.ObvoliaCharSelectManager.GetManager())).nowSeq);
+			var seq = typeof(SceneCharSelect.SceneCharSelectManager).GetField("_seqMan", BindingFlags.Instance | BindingFlags.NonPublic);
+			Assert.IsType<SceneCharSelect.SeqCharSelect>(((SequenceManager)seq.GetValue(SceneCharSelect.SceneCharSelectManager.GetManager())).nowSeq);
 			Assert.Equal("", TestHost.Run("click CatblackEn"));
 			Assert.Equal(Enums.CatTypes.black, pm.GetSelectCatTypes());
 			Assert.Equal("LoadLevel JumpGame\n", TestHost.Run("frames 60"));

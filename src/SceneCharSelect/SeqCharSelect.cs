@@ -2,7 +2,7 @@ using Lib;
 using Library;
 using UnityEngine;
 
-namespace ObvoliaCharSelect
+namespace SceneCharSelect
 {
     /// <summary>
     /// Selection state; input is handled by the buttons, so nothing happens per frame.

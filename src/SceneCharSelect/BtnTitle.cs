@@ -1,19 +1,19 @@
 using static Common.Enums;
 using Lib;
 
-namespace ObvoliaCharSelect
+namespace SceneCharSelect
 {
     /// <summary>
     /// Returns from character select to the title scene.
     /// </summary>
     public class BtnTitle : NewButtonManager
     {
-        private ObvoliaCharSelectManager _man;
+        private SceneCharSelectManager _man;
 
         protected override void Start()
         {
             base.Start();
-            _man = ObvoliaCharSelectManager.GetManager();
+            _man = SceneCharSelectManager.GetManager();
         }
 
 

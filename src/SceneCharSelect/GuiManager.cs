@@ -2,19 +2,19 @@ using Library;
 using UnityEngine;
 using Lib;
 
-namespace ObvoliaCharSelect
+namespace SceneCharSelect
 {
     /// <summary>
     /// Shows only the character buttons that the player's high score has unlocked, using the button
     /// set for the current language.
     /// </summary>
-    public class GuiManager : SingletonForObvolia<GuiManager>
+    public class GuiManager : SingletonForScene<GuiManager>
     {
         [SerializeField]
         private GameObject[] buttonsEn;
         [SerializeField]
         private GameObject[] buttonsJp;
-        private ObvoliaCharSelectManager _man;
+        private SceneCharSelectManager _man;
 
         enum ButtonType
         {
@@ -65,7 +65,7 @@ namespace ObvoliaCharSelect
         protected override void Start()
         {
             base.Start();
-            _man = ObvoliaCharSelectManager.GetManager();
+            _man = SceneCharSelectManager.GetManager();
             SetButtonEnable();
         }
     }

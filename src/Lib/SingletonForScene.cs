@@ -3,10 +3,10 @@ using UnityEngine;
 namespace Lib
 {
 	/// <summary>
-	/// Singleton for obvolia.
+	/// Singleton for scene.
 	/// 今回はstaticで実装して、親クラスの型を付けて継承しました
 	/// </summary>
-	public class SingletonForObvolia<T> : MonoBehaviour where T : MonoBehaviour {
+	public class SingletonForScene<T> : MonoBehaviour where T : MonoBehaviour {
 
 		private static T s_obj;
 

@@ -3,11 +3,11 @@ using UnityEngine;
 using static Common.Enums;
 using UnityEngine.SocialPlatforms;
 
-namespace ObvoliaInitialize
+namespace SceneInitialize
 {
-    public class ObvoliaInitializeManager : ObvoliaBase {
+    public class SceneInitializeManager : SceneBase {
 
-        public int firstObvoliaNo;
+        public int firstSceneNo;
 
 
         /// <summary>
@@ -39,7 +39,7 @@ namespace ObvoliaInitialize
         /// </summary>
         protected override void Update()
         {
-            Application.LoadLevel(firstObvoliaNo);
+            Application.LoadLevel(firstSceneNo);
 
         }
     }

@@ -1,7 +1,7 @@
 using static Common.Enums;
 using Lib;
 
-namespace ObvoliaCharSelect
+namespace SceneCharSelect
 {
     /// <summary>
     /// Character button: stores the chosen cat, then moves to the jump game.
@@ -10,12 +10,12 @@ namespace ObvoliaCharSelect
     {
         [UnityEngine.SerializeField]
         private Common.Enums.CatTypes _catType;
-        private ObvoliaCharSelectManager _man;
+        private SceneCharSelectManager _man;
 
         protected override void Start()
         {
             base.Start();
-            _man = ObvoliaCharSelectManager.GetManager();
+            _man = SceneCharSelectManager.GetManager();
         }
 
 

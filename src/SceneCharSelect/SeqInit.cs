@@ -1,7 +1,7 @@
 using System.Runtime.Serialization.Formatters;
 using UnityEngine;
 
-namespace ObvoliaCharSelect
+namespace SceneCharSelect
 {
     /// <summary>
     /// Moves to the selection state on its first update.

@@ -1,4 +1,4 @@
-namespace ObvoliaCharSelect
+namespace SceneCharSelect
 {
     /// <summary>
     /// Exit state with no behaviour of its own.

@@ -4,12 +4,12 @@ using Lib;
 using Library;
 using UnityEngine;
 
-namespace ObvoliaCharSelect
+namespace SceneCharSelect
 {
     /// <summary>
     /// Scene manager for character select; runs the PreInit, Init, CharSelect sequence.
     /// </summary>
-    public class ObvoliaCharSelectManager : ObvoliaBase
+    public class SceneCharSelectManager : SceneBase
     {
 
         private SequenceManager _seqMan;
@@ -19,9 +19,9 @@ namespace ObvoliaCharSelect
         /// Needs an object named "_Manager" that carries this component; without one, Find returns
         /// null and this call throws.
         /// </summary>
-        public static ObvoliaCharSelectManager GetManager()
+        public static SceneCharSelectManager GetManager()
         {
-            var tmp = GameObject.Find("_Manager").GetComponent<ObvoliaCharSelectManager>();
+            var tmp = GameObject.Find("_Manager").GetComponent<SceneCharSelectManager>();
             return tmp;
         }
 

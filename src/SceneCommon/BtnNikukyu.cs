@@ -3,14 +3,14 @@ using static Common.Enums;
 using Library;
 using UnityEngine;
 
-namespace ObvoliaCommon
+namespace SceneCommon
 {
     /// <summary>
     /// Opens character select through the assigned scene manager.
     /// </summary>
     public class BtnNikukyu : ButtonManager
     {
-        public ObvoliaBase manager;
+        public SceneBase manager;
 
         // Use this for initialization
         protected override void Start()

@@ -1,4 +1,4 @@
-namespace ObvoliaCharSelect
+namespace SceneCharSelect
 {
     /// <summary>
     /// First state; moves to SeqInit on its first update.

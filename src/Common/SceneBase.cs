@@ -4,7 +4,7 @@ using Library;
 
 namespace Common
 {
-	public abstract class ObvoliaBase : MonoBehaviour
+	public abstract class SceneBase : MonoBehaviour
 	{
 		private const float INTERVAL = 0.5f;
 		private float		oldTime;
@@ -49,13 +49,13 @@ namespace Common
 			}
 		}
 
-		public virtual void MoveSheen(Enums.Shenes obvolia)
+		public virtual void MoveSheen(Enums.Shenes scene)
 		{
-			ObvoliaFadeMove(obvolia.ToString());
+			SceneFadeMove(scene.ToString());
 		}
 
 		//画面移動
-		public void ObvoliaFadeMove(string name)
+		public void SceneFadeMove(string name)
 		{
 			// Fades to black first; FadeMover loads the scene only once the fader is idle.
 			_fader.fade(1f, new Color(0, 0, 0, 0), new Color(0, 0, 0, 1));

@@ -3,10 +3,10 @@ using static Common.Enums;
 using Library;
 using UnityEngine;
 
-namespace ObvoliaCommon
+namespace SceneCommon
 {
     /// <summary>
-    /// Returns to the title through the ObvoliaBase on the assigned manager object.
+    /// Returns to the title through the SceneBase on the assigned manager object.
     /// </summary>
     public class BtnHome : ButtonManager
     {
@@ -15,7 +15,7 @@ namespace ObvoliaCommon
         protected override void OnMouseDown()
         {
             base.OnMouseDown();
-            var man = manager.GetComponent<ObvoliaBase>();
+            var man = manager.GetComponent<SceneBase>();
             man.MoveSheen(Shenes.Title);
         }
     }
