@@ -76,8 +76,7 @@ namespace Common
 
 		public void ResetRecentScore()
 		{
-			// Same value as RECENT_SCORE_NOT_SET.
-			_recentScore.score = -1;
+			_recentScore.score = Consts.RECENT_SCORE_NOT_SET;
 			_rankIn = Consts.RANK_OUT;
 		}
 

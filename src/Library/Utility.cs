@@ -11,7 +11,7 @@ namespace Library
         public static bool IsIphone5()
         {
             // Only an exact height of 1136 pixels matches.
-            if (Screen.height == 1136)
+            if (Screen.height == AppleDevice.IPHONE5_H)
                 return true;
 
             return false;

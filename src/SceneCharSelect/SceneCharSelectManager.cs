@@ -21,7 +21,7 @@ namespace SceneCharSelect
         /// </summary>
         public static SceneCharSelectManager GetManager()
         {
-            var tmp = GameObject.Find("_Manager").GetComponent<SceneCharSelectManager>();
+            var tmp = GameObject.Find(Consts.MANAGER_NAME).GetComponent<SceneCharSelectManager>();
             return tmp;
         }
 

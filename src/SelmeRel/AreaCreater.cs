@@ -166,8 +166,7 @@ namespace SelmeRel
 
             _rain.emissionRate = defEmissionRate;
             _rain.Play();
-            // Track 3 is the Snow slot in Songs.
-            _jukeBox.FadePlay(3);
+            _jukeBox.FadePlay((int) Songs.Snow);
             _rainStartTime = Time.time;
             return true;
         }
@@ -271,7 +270,7 @@ namespace SelmeRel
             }
 
             var rainyCheckArea = 1;
-            if (preRainy == false && areaNo > 3 && areaNo % rainyCheckArea == 0)
+            if (preRainy == false && areaNo > RAINY_IN_AREA && areaNo % rainyCheckArea == 0)
             {
                 RainyCreate(height);
             }

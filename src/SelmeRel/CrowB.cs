@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using Common;
 using Library;
 using Lib;
 using System;
@@ -39,8 +40,8 @@ namespace SelmeRel{
 			float min = 0.8f;
 			
 			// 高さで加重
-			float ratio = min * ( 1 - height / 99999.9f ) + 0.1f;
-			float max = 3f * ( 1 - height / 99999.9f ) + 0.1f;
+			float ratio = min * ( 1 - height / Consts.MAX_HEIGHT ) + 0.1f;
+			float max = 3f * ( 1 - height / Consts.MAX_HEIGHT ) + 0.1f;
 			
 			if( ratio < min ){
 				ratio = min;

@@ -37,8 +37,8 @@ namespace SelmeRel{
 		/// </summary>
 		private void FrontComplate(){
 			
-			transform.SetPosX(-3);
-			transform.SetPosZ(8);
+			transform.SetPosX(LEFT_X);
+			transform.SetPosZ(BACK_Z);
 			
 			// 後ろなので小さく
 			transform.Set2DSize(defSize * 0.3f);
