@@ -47,8 +47,7 @@ namespace Common
 
 		public ScoreData[] GetRankingData()
 		{
-			ScoreData[] rankingData = _global.GetRankingData();
-			return rankingData;
+			return _global.GetRankingData();
 		}
 
 		//ランクイン時は、順位が取得出来る。ランク外は-1になる

@@ -66,8 +66,6 @@ namespace Lib
 		//メッセージ送信
 		public void SendSns(SocialConector.ServiceType type, string text, string url)
 		{
-			string path = GetCaptureImagePath();
-	
 			StartCoroutine(Coroutine_PostMessage(type, text, url));
 		}
 

@@ -15,11 +15,10 @@ namespace Lib
 		while (!textWwwAndroid.isDone)
 		{
 		}
-		TextReader stream4 = new StringReader(textWwwAndroid.text);
+		TextReader stream = new StringReader(textWwwAndroid.text);
 		textWwwAndroid.Dispose();
 		
-		string returnText = stream4.ReadToEnd();
-		return returnText;
+		return stream.ReadToEnd();
 		}
 	}
 }

@@ -28,8 +28,7 @@ namespace Library
             // digit counts from the right, 0 being the ones place: "1234" with digit 1 reads index
             // 2, giving 3. digit must be below the string length.
             int index = str.Length - 1 - digit;
-            int no = int.Parse(str.Substring(index, 1));
-            return no;
+            return int.Parse(str.Substring(index, 1));
         }
 
         /// <summary>
@@ -73,8 +72,7 @@ namespace Library
             float num = angle % 360f;
             // C# % keeps the dividend's sign, so negative angles can give quadrants down to -4
             // (-30 gives -1), while positive angles give 0..3 (450 gives 1).
-            int quadrant = Mathf.FloorToInt(num / 90f);
-            return quadrant;
+            return Mathf.FloorToInt(num / 90f);
         }
 
         /// <summary>

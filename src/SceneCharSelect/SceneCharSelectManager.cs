@@ -21,8 +21,7 @@ namespace SceneCharSelect
         /// </summary>
         public static SceneCharSelectManager GetManager()
         {
-            var tmp = GameObject.Find(Consts.MANAGER_NAME).GetComponent<SceneCharSelectManager>();
-            return tmp;
+            return GameObject.Find(Consts.MANAGER_NAME).GetComponent<SceneCharSelectManager>();
         }
 
 

@@ -3,7 +3,7 @@ namespace SceneCharSelect
     /// <summary>
     /// Exit state with no behaviour of its own.
     /// </summary>
-    public class SeqExit : global::Library.SequenceBase
+    public class SeqExit : Library.SequenceBase
     {
     }
 }

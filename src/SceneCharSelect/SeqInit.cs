@@ -6,7 +6,7 @@ namespace SceneCharSelect
     /// <summary>
     /// Moves to the selection state on its first update.
     /// </summary>
-    public class SeqInit : global::Library.SequenceBase
+    public class SeqInit : Library.SequenceBase
     {
         public override void Init()
         {

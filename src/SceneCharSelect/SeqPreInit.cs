@@ -3,7 +3,7 @@ namespace SceneCharSelect
     /// <summary>
     /// First state; moves to SeqInit on its first update.
     /// </summary>
-    public class SeqPreInit : global::Library.SequenceBase
+    public class SeqPreInit : Library.SequenceBase
     {
         public override void Init()
         {

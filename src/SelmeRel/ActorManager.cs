@@ -107,8 +107,7 @@ namespace SelmeRel
         private GameObject CreateParent(int areaNo)
         {
             var areaName = GetAreaName(areaNo);
-            var t = new GameObject(areaName);
-            return t;
+            return new GameObject(areaName);
         }
 
 
@@ -156,7 +155,7 @@ namespace SelmeRel
 
             // デューティイベントの読み込み
             var iniHeight = -1f;
-            var currendDuties = (List<Duty>) null;
+            List<Duty> currendDuties = null;
 
             for (int row = 1; row < actorSchedules.GetLength(1); row++)
             {

@@ -87,8 +87,7 @@ namespace SelmeRel
         public float GetHeight(int areaNo)
         {
             // With a box scale of 1, areaSize is 6, so area 3 starts at height 18.
-            var h = areaNo*areaSize;
-            return h;
+            return areaNo*areaSize;
         }
 
 
@@ -112,8 +111,7 @@ namespace SelmeRel
         public int GetAreaNo(float height)
         {
             // Rounds up: with areaSize 6, height 7 gives area 2 and height 6 gives area 1.
-            var areaNo = Mathf.CeilToInt(height / areaSize);
-            return areaNo;
+            return Mathf.CeilToInt(height / areaSize);
         }
 
 
@@ -149,9 +147,8 @@ namespace SelmeRel
 
             var heightD = Mathf.CeilToInt(height/1000f);
 
-            var rainyIn = _rainyInRate;
             var ran = Random.value;
-            if (ran > rainyIn)
+            if (ran > _rainyInRate)
             {
                 return false;
             }
@@ -161,8 +158,7 @@ namespace SelmeRel
             var max = min + heightD;
             // The int Range excludes the maximum. At height 2500, heightD is 3, so the count is 30
             // to 32. At height 0, min equals max and the result is 30.
-            int count = Random.Range(min, max);
-            rainyCount = count;
+            rainyCount = Random.Range(min, max);
 
             _rain.emissionRate = defEmissionRate;
             _rain.Play();
@@ -182,8 +178,7 @@ namespace SelmeRel
         {
             // フォルダを作成
             var areaName = GetAreaName(areaNo);
-            var t = new GameObject(areaName);
-            return t;
+            return new GameObject(areaName);
         } 
 
 

@@ -186,8 +186,7 @@ namespace SelmeRel
 		public int GetRestClimbHeight(){
 			// Truncates toward zero, so 2.9 units left gives 2. The result is negative once the
 			// climb has passed the bonus.
-			int val = (int)( bonusRunUpHeight - _climbHight );
-			return val;
+			return (int)( bonusRunUpHeight - _climbHight );
 		}
 		
 		/// <summary>

@@ -25,8 +25,7 @@ namespace SelmeRel
 
         public static SelmeRelManager GetManager()
         {
-            var tmp = GameObject.Find(Consts.MANAGER_NAME).GetComponent<SelmeRelManager>();
-            return tmp;
+            return GameObject.Find(Consts.MANAGER_NAME).GetComponent<SelmeRelManager>();
         }
 
 
