@@ -9,7 +9,7 @@ using static SelmeRel.ActorManager;
 
 namespace Game.Tests
 {
-	/// <summary>Job 7: the actors ActorManager brings in from the schedule, and how they move.</summary>
+	/// <summary>The actors ActorManager brings in from the schedule, and how they move.</summary>
 	public class ActorTests
 	{
 		const BindingFlags Own = BindingFlags.NonPublic | BindingFlags.Instance;

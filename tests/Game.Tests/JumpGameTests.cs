@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	/// <summary>Jobs 4, 5, 6, 8 and 15 through the example's jump game scene.</summary>
+	/// <summary>The example's jump game scene: start, the cat, areas, game end and music.</summary>
 	public class JumpGameTests
 	{
 		/// <summary>The jump game with the white cat, after some frames (the frame rate is measured by 25).</summary>
